@@ -1,0 +1,9 @@
+namespace TelnetCommunication.Interface
+{
+    public interface IMudMessage
+    {
+        string Send();
+
+        void Receive(string guid, string message);
+    }
+}
