@@ -10,7 +10,7 @@ var message = new TestMessage();
 new ClientHandler("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, message);
 var server = listener.AcceptTcpClient().GetStream();
 var line = new byte[6];
-var sent = server.ReadAtLeastAsync(line, 6).AsTask().Wait(5000) && "look\r\n"u8.SequenceEqual(line);
+var sent = server.ReadExactlyAsync(line).AsTask().Wait(5000) && "look\r\n"u8.SequenceEqual(line);
 server.Write("> "u8);
 var received = message.Received.Task.Wait(5000) && message.Received.Task.Result == "> ";
 var failed = (sent ? 0 : 1) + (received ? 0 : 1);
